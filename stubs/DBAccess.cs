@@ -37,25 +37,18 @@ namespace Obdalin.DBAccess
         ///<summary>Runs sql; each ? takes the next of args.</summary>
         public object ExecuteScalar(string sql, params object[] args)
         {
-            return Command(sql, args).ExecuteScalar();
+            var cmd = new MySqlCommand(sql, conn, tran);
+            foreach (object arg in args)
+                cmd.Parameters.Add(new MySqlParameter { Value = arg });
+            return cmd.ExecuteScalar();
         }
 
         public int ExecuteNonQuery(string sql)
         {
-            return Command(sql).ExecuteNonQuery();
-        }
-
-        private MySqlCommand Command(string sql, params object[] args)
-        {
-            var cmd = new MySqlCommand(sql, conn, tran);
-            foreach (object arg in args)
-                cmd.Parameters.Add(new MySqlParameter { Value = arg });
-            return cmd;
+            return new MySqlCommand(sql, conn, tran).ExecuteNonQuery();
         }
     }
 
-    ///<summary>Base of the table classes.</summary>
-    [Serializable]
     public class TableBase
     {
         public string TableName { get; set; }
