@@ -1,4 +1,3 @@
--- Tables of the stock-count lists (mesmt20h) and their count cards (mesmt20d1).
 create database if not exists apmt0b;
 use apmt0b;
 create table if not exists mesmt20h (
