@@ -60,7 +60,7 @@ namespace Obdalin.Applib.APMT0B
                     string cnldate = sdate;
                     string cnluser = "";
                     string guid1 = System.Guid.NewGuid().ToString();
-                    sql="insert into mesmt20d1  (bin_no,cnl_date,cnl_user,el_no,guid, lot_no,mt_area,mt_card,mt_list,mt_qty,mt_ym	) values  (' " 
+                    sql="insert into mesmt20d1  (bin_no,cnl_date,cnl_user,el_no,guid, lot_no,mt_area,mt_card,mt_list,mt_qty,mt_ym	) values  ('" 
                     + binno + sign + cnldate + sign + cnluser + sign + elno + sign + guid1 + sign + lotno + sign  
                     +area + sign + scardnum + sign + mtlist + sign + qty + sign + mtym +  "')";
                     Odb.ExecuteNonQuery(sql);

@@ -31,6 +31,7 @@ namespace Obdalin.Applib.APMT0B.Tests
 			Assert.Equal("5,5,5,4/000019/3/MT" + DateTime.Now.ToString("yyyyMMdd"), Query("select group_concat(n order by l) || '/' || max(c)"
 				+ " || '/' || (substr(max(l), 3) - substr(min(l), 3)) || '/' || substr(min(l), 1, 10) from (select h.mt_list l,"
 				+ " count(*) n, max(mt_card) c from mesmt20h h join mesmt20d1 d on d.mt_list = h.mt_list where h.mt_ym=? group by l) t", ym));
+			Assert.Equal("0", Query("select count(*) from mesmt20d1 where mt_ym=? and length(bin_no)>0", ym));
 		}
 
 		[Fact]
