@@ -13,8 +13,8 @@ namespace Obdalin.Applib.APMT0B
     {
         public ExchData CreateMtListBlank(ExchData exData)
         {
-            Appmt20 appTest = new Appmt20(exData);
-            return appTest.CreateMtListBlank();
+            Appmt20 app = new Appmt20(exData);
+            return app.CreateMtListBlank();
         }
     }
 }
